@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;    //to enable us to reload scene
+using UnityEngine.UI;                 //to enable us to access UI elements
+
+public class CreditsScript : MonoBehaviour
+{
+
+    public Button button;
+
+    // Use this for initialization
+    void Start()
+    {
+        Button btn = button.GetComponent<Button>();
+        // The handler is registered once at start, so the button must be assigned before then.
+        btn.onClick.AddListener(TaskOnClick);
+    }
+
+    //Event Listener. This is called when the button is clicked.
+    void TaskOnClick()
+    {
+        // The scene name must match one in the build settings.
+        SceneManager.LoadScene("Credits");
+    }
+}

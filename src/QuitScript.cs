@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;    //to enable us to reload scene
+using UnityEngine.UI;                 //to enable us to access UI elements
+
+public class QuitScript : MonoBehaviour
+{
+
+    public Button button;
+
+    // Use this for initialization
+    void Start()
+    {
+        Button btn = button.GetComponent<Button>();
+        btn.onClick.AddListener(TaskOnClick);
+    }
+
+    //Event Listener. This is called when the button is clicked.
+    void TaskOnClick()
+    {
+        // Application.Quit closes only a built player, not the editor.
+        Application.Quit();
+    }
+}

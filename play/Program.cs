@@ -137,7 +137,8 @@ public static class Program
                     Engine.StartAll();
                     Engine.objects.First(o => o.name == pair[1]).GetComponent<Button>().onClick.Invoke();
                 }
-                else Input.held.Add(Enum.Parse<KeyCode>(token));
+                else if (Enum.TryParse(token, out KeyCode key) && Enum.IsDefined(key)) Input.held.Add(key);
+                else Console.Error.WriteLine("unknown input: " + token);
             }
             if (quit) break;
             for (int i = 0; i < frames; i++) Engine.Frame();

@@ -15,8 +15,8 @@ public static class Game
     {
         Engine.Load(scene);
         Input.mousePosition = new Vector3(400, 300, 0);
-        Run(1);
         AudioSource.played.Clear();
+        Run(1);
     }
 
     public static void Run(int frames, params KeyCode[] keys)
@@ -28,6 +28,15 @@ public static class Game
     public static GameObject Find(string name) { return Engine.objects.First(o => o.name == name); }
 
     public static GameObject[] All(string name) { return Engine.objects.Where(o => o.name == name).ToArray(); }
+
+    public static GameObject Spawn(string prefab, float x, float z)
+    {
+        GameObject go = (GameObject)Object.Instantiate(Resources.Load<GameObject>(prefab));
+        go.transform.position = new Vector3(x, 0.5f, z);
+        return go;
+    }
+
+    public static int Played(string clip) { return AudioSource.played.Count(c => c == clip); }
 
     public static Player player { get { return Find("Player").GetComponent<Player>(); } }
 }

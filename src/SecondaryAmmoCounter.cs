@@ -21,7 +21,7 @@ public class SecondaryAmmoCounter : MonoBehaviour {
         {
             // Maps slot 0 to 1 and slot 1 to 0.
             int otherWeapon = Mathf.Abs(p.currentWeapon - 1);
-            if (otherWeapon != 0)
+            if (p.weapons[otherWeapon] != 0)
             {
                 text.text = string.Empty + p.mag[p.weapons[otherWeapon]] + "/" + p.ammo[p.weapons[otherWeapon]];
             }

@@ -34,6 +34,19 @@ public class HudTests
     }
 
     [Fact]
+    public void SecondaryAmmoShowsTheReserveOfANonPistolInSlotZero()
+    {
+        Load("GGJ17");
+        Player p = player;
+        p.weapons = new[] { 3, 1 };
+        p.currentWeapon = 1;
+        p.mag[3] = 6;
+        p.ammo[3] = 18;
+        Run(1);
+        Assert.Equal("6/18", Text("SecondaryAmmo"));
+    }
+
+    [Fact]
     public void TheCameraFollowsThePlayer()
     {
         Load("GGJ17");

@@ -118,8 +118,11 @@ public static class Program
         {
             string[] tokens = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             int frames = 1;
-            if (tokens.Length > 0 && int.TryParse(tokens[0], out frames)) tokens = tokens.Skip(1).ToArray();
-            else frames = 1;
+            if (tokens.Length > 0 && int.TryParse(tokens[0], out int n))
+            {
+                frames = n;
+                tokens = tokens.Skip(1).ToArray();
+            }
             AudioSource.played.Clear();
             Input.held.Clear();
             foreach (string token in tokens)

@@ -182,13 +182,14 @@ namespace UnityEngine
         static void Collide()
         {
             List<BoxCollider> all = objects.SelectMany(o => o.components.OfType<BoxCollider>()).ToList();
+            bool[] moving = all.Select(c => c.GetComponent<Rigidbody>() != null).ToArray();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
             {
                 for (int j = i + 1; j < all.Count; j++)
                 {
+                    if (!moving[i] && !moving[j]) continue;
                     BoxCollider a = all[i], b = all[j];
-                    if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) continue;
                     if (ignored.Contains((a, b)) || ignored.Contains((b, a)) || !a.Overlaps(b)) continue;
                     now.Add((a, b));
                     bool first = !contacts.Contains((a, b));

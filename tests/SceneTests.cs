@@ -5,10 +5,12 @@ using static Game;
 
 public class SceneTests
 {
-    [Fact]
-    public void SpaceOnTheLogoOpensTheMenu()
+    [Theory]
+    [InlineData("logo")]
+    [InlineData("Credits")]
+    public void SpaceOnTheLogoOrTheCreditsOpensTheMenu(string scene)
     {
-        Load("logo");
+        Load(scene);
         Run(1, KeyCode.Space);
         Assert.Equal("menu", Engine.sceneName);
     }
@@ -33,14 +35,6 @@ public class SceneTests
         Find("Quit").GetComponent<Button>().onClick.Invoke();
         Application.quitting -= onQuit;
         Assert.True(quit);
-    }
-
-    [Fact]
-    public void SpaceOnTheCreditsOpensTheMenu()
-    {
-        Load("Credits");
-        Run(1, KeyCode.Space);
-        Assert.Equal("menu", Engine.sceneName);
     }
 
     [Fact]

@@ -13,6 +13,8 @@ public class WeaponPickUpScript : MonoBehaviour {
 
     public Light myLight;
 
+    private bool playerInside;
+
 	// Use this for initialization
 	void Start () {
 
@@ -26,6 +28,13 @@ public class WeaponPickUpScript : MonoBehaviour {
        
         // Turns 30 degrees per second about Y.
         transform.Rotate(new Vector3(0, 15, 0) * Time.deltaTime * 2);
+
+        // E removes a pickup of any id while the player is inside. Read here each frame, as a
+        // press can fall between physics steps.
+        if (playerInside && Input.GetKeyDown(KeyCode.E))
+        {
+            Destroy(gameObject);
+        }
 	}
 
     void OnTriggerEnter(Collider other)
@@ -48,6 +57,7 @@ public class WeaponPickUpScript : MonoBehaviour {
             }
 
             myLight.intensity = 8;
+            playerInside = true;
         }
     }
 
@@ -55,11 +65,7 @@ public class WeaponPickUpScript : MonoBehaviour {
     {
         if(other.gameObject.tag == "Player")
         {
-            // E removes a pickup of any id while the player is inside.
-            if(Input.GetKeyDown(KeyCode.E))
-            {
-                Destroy(gameObject);
-            }
+            playerInside = true;
         }
     }
 
@@ -69,6 +75,7 @@ public class WeaponPickUpScript : MonoBehaviour {
         {
 
             myLight.intensity = 0;
+            playerInside = false;
         }
     }
 

@@ -125,6 +125,14 @@ public class PlayerTests
         Run(14, KeyCode.S);
         Assert.Equal(150, p.ammo[1]);
         Assert.Empty(All("ammo"));
+
+        // E on the very frame the player steps in takes the pickup too.
+        Load("GGJ17");
+        Run(11, KeyCode.D);
+        Run(1, KeyCode.D, KeyCode.E);
+        Run(1);
+        Assert.Equal(new[] { 0, 1 }, player.weapons);
+        Assert.Empty(All("machinegun"));
     }
 
     [Fact]

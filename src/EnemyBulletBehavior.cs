@@ -32,7 +32,7 @@ public class EnemyBulletBehavior : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag != "Bullet" && other.gameObject.tag != "Enemy" && other.gameObject.tag != "pickup")
+        if (other.gameObject.tag != "Bullet" && other.gameObject.tag != "Enemy" && other.gameObject.tag != "EnemyBullet" && other.gameObject.tag != "pickup")
         {
             Destroy(gameObject);
         }

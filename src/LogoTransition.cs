@@ -10,8 +10,9 @@ public class LogoTransition : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Held Space loads the scene named "menu".
-        if (Input.GetKey(KeyCode.Space))
+        // Space loads the scene named "menu". A press, so Space still held from the game-over
+        // screen does not skip the logo.
+        if (Input.GetKeyDown(KeyCode.Space))
         {
             SceneManager.LoadScene("menu");
         }

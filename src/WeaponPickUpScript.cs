@@ -61,14 +61,6 @@ public class WeaponPickUpScript : MonoBehaviour {
         }
     }
 
-    void OnTriggerStay(Collider other)
-    {
-        if(other.gameObject.tag == "Player")
-        {
-            playerInside = true;
-        }
-    }
-
     void OnTriggerExit(Collider other)
     {
         if(other.gameObject.tag == "Player")

@@ -24,7 +24,7 @@ public class EnemyAIVer2 : MonoBehaviour {
 
     private bool tooClose = false;
 
-    private float fireRate;
+    private float fireTimer;
 
     private Rigidbody rb;
 
@@ -53,14 +53,13 @@ public class EnemyAIVer2 : MonoBehaviour {
 
         Look();
 
-        fireRate += Time.deltaTime;
+        fireTimer += Time.deltaTime;
 
-        // fireRate is an elapsed-time counter. Resetting it to 0 drops any overshoot past 2
-        // seconds.
-        if (fireRate >= 2)
+        // Resetting the timer to 0 drops any overshoot past 2 seconds.
+        if (fireTimer >= 2)
         {
             spawnBullet(direction);
-            fireRate = 0;
+            fireTimer = 0;
         }
 
         if (playerDistance > 15)

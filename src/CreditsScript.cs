@@ -10,9 +10,8 @@ public class CreditsScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Button btn = button.GetComponent<Button>();
         // The handler is registered once at start, so the button must be assigned before then.
-        btn.onClick.AddListener(TaskOnClick);
+        button.onClick.AddListener(TaskOnClick);
     }
 
     //Event Listener. This is called when the button is clicked.

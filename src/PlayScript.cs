@@ -9,8 +9,7 @@ public class PlayScript : MonoBehaviour {
     // Use this for initialization
 	void Start () 
     {
-		Button btn = button.GetComponent<Button> ();
-		btn.onClick.AddListener (TaskOnClick);
+		button.onClick.AddListener (TaskOnClick);
 	}
 
 	//Event Listener. This is called when the button is clicked.

@@ -10,8 +10,7 @@ public class QuitScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Button btn = button.GetComponent<Button>();
-        btn.onClick.AddListener(TaskOnClick);
+        button.onClick.AddListener(TaskOnClick);
     }
 
     //Event Listener. This is called when the button is clicked.

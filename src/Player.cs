@@ -313,8 +313,7 @@ public class Player : MonoBehaviour {
 
         if(Input.GetMouseButton(0) && canFire && mag[weapons[currentWeapon]] > 0 && !reloading)
         {
-            int Id = weapons[currentWeapon];
-            switch (Id)
+            switch (currentWeaponId)
             {
                 case 0:
                     spawnBullet(direction, 2);

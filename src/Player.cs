@@ -121,11 +121,11 @@ public class Player : MonoBehaviour {
         //Part that controls rotation
 
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        RaycastHit hit = new RaycastHit();
+        RaycastHit rayHit = new RaycastHit();
         // Rays reach only 100 units. A miss keeps the previous aim.
-        if (Physics.Raycast(ray, out hit, 100))
+        if (Physics.Raycast(ray, out rayHit, 100))
         {
-            Vector3 pos = hit.point;
+            Vector3 pos = rayHit.point;
             Vector3 diff = pos - transform.position;
             // Points away from the cursor. spawnBullet subtracts 180 again, so bullets head at the
             // cursor. A cursor on +X gives -180 here and -360, i.e. +X, for the bullet.

@@ -316,22 +316,22 @@ public class Player : MonoBehaviour {
             switch (currentWeaponId)
             {
                 case 0:
-                    spawnBullet(direction, 2);
+                    spawnBullet(direction);
                     audioSource.PlayOneShot(pistolShot);
                     break;
                 case 1:
-                    spawnBullet(direction + Random.Range(-3f, 3f), 1);
+                    spawnBullet(direction + Random.Range(-3f, 3f));
                     audioSource.PlayOneShot(pistolShot);
                     break;
                 case 2:
-                    spawnBullet(direction, 20);
+                    spawnBullet(direction);
                     audioSource.PlayOneShot(sniperShot);
                     break;
                 case 3:
                     // Seven pellets within ±15°, costing one round from the mag.
                     for (int i = 0; i < 7; ++i)
                     {
-                        spawnBullet(direction + Random.Range(-15f, 15f), 2);
+                        spawnBullet(direction + Random.Range(-15f, 15f));
                     }
                     audioSource.PlayOneShot(shotgunShot);
                     break;
@@ -342,7 +342,7 @@ public class Player : MonoBehaviour {
         }
     }
 
-    void spawnBullet(float direction, float damage)
+    void spawnBullet(float direction)
     {
         GameObject go = Instantiate(Resources.Load("Bullet", typeof(GameObject))) as GameObject;
         go.transform.position = transform.position;

@@ -21,14 +21,14 @@ public class SpawnerScript : MonoBehaviour {
         spawnSites = GameObject.FindGameObjectsWithTag("Spawner");
 
         //Loop through all spawners no matter how many there are
-        foreach (GameObject go in spawnSites)
+        foreach (GameObject spawnSite in spawnSites)
         {
             // Resources prefabs cannot hold scene references, so the player links are set here.
-            GameObject go2 = Instantiate(Resources.Load("R_1", typeof(GameObject))) as GameObject;
-            EnemyAIVer2 g = go2.gameObject.GetComponent<EnemyAIVer2>();
-            g.gameObject.transform.position = go.transform.position;
-            g.player = player.gameObject;
-            g.playerPos = player.gameObject.transform;
+            GameObject enemyObject = Instantiate(Resources.Load("R_1", typeof(GameObject))) as GameObject;
+            EnemyAIVer2 enemy = enemyObject.GetComponent<EnemyAIVer2>();
+            enemy.transform.position = spawnSite.transform.position;
+            enemy.player = player.gameObject;
+            enemy.playerPos = player.transform;
         }
      
 
@@ -48,13 +48,13 @@ public class SpawnerScript : MonoBehaviour {
             for(int i = 0; i < wave; ++i)
             {
                 //Loop through all spawners no matter how many there are
-                foreach (GameObject go in spawnSites)
+                foreach (GameObject spawnSite in spawnSites)
                 {
-                    GameObject go2 = Instantiate(Resources.Load("R_1", typeof(GameObject))) as GameObject;
-                    EnemyAIVer2 g = go2.gameObject.GetComponent<EnemyAIVer2>();
-                    g.gameObject.transform.position = go.transform.position;
-                    g.player = player.gameObject;
-                    g.playerPos = player.gameObject.transform;
+                    GameObject enemyObject = Instantiate(Resources.Load("R_1", typeof(GameObject))) as GameObject;
+                    EnemyAIVer2 enemy = enemyObject.GetComponent<EnemyAIVer2>();
+                    enemy.transform.position = spawnSite.transform.position;
+                    enemy.player = player.gameObject;
+                    enemy.playerPos = player.transform;
                 }
             }
         }
